@@ -21,6 +21,14 @@ namespace MDAUnitTests.Services.Host.Tests
 		private IServiceChannelFactory _pooledFac;
 		private PingRequestMessage _pingReqMsg;
 
+		[OneTimeSetUp]
+		public void SetUpChannels()
+		{
+			_defFac = new DefaultServiceChannelFactory();
+			_pooledFac = new PooledServiceChannelFactory();
+			_pingReqMsg = new PingRequestMessage(new RequestMessageInfo());
+		}
+
 		public object DirectInvoke()
 		{
 			MethodToInvoke();
