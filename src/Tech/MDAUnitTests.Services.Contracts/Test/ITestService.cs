@@ -1,5 +1,5 @@
-using System.ServiceModel;
 using System.Runtime.Serialization;
+using System.ServiceModel;
 using Vortal.CommonLibrary.Common;
 
 namespace MDAUnitTests.Services.Contracts.Test
