@@ -137,31 +137,31 @@ namespace MDAUnitTests.Services.Host.Tests
 
 		public object GetDefaultChannelFactory()
 		{
-			var cat = _defFac.GetChannel<ITestService>();
-			_defFac.ReleaseChannel(cat);
+			var channel = _defFac.GetChannel<ITestService>();
+			_defFac.ReleaseChannel(channel);
 			return null;
 		}
 
 		public object GetPooledChannelFactory()
 		{
-			var dog = _pooledFac.GetChannel<ITestService>();
-			_pooledFac.ReleaseChannel(dog);
+			var channel = _pooledFac.GetChannel<ITestService>();
+			_pooledFac.ReleaseChannel(channel);
 			return null;
 		}
 
 		public object CallDefaultChannelFactory()
 		{
-			var cat = _defFac.GetChannel<ITestService>();
-			cat.Service.Ping(_pingReqMsg);
-			_defFac.ReleaseChannel(cat);
+			var channel = _defFac.GetChannel<ITestService>();
+			channel.Service.Ping(_pingReqMsg);
+			_defFac.ReleaseChannel(channel);
 			return null;
 		}
 
 		public object CallPooledChannelFactory()
 		{
-			var dog = _pooledFac.GetChannel<ITestService>();
-			dog.Service.Ping(_pingReqMsg);
-			_pooledFac.ReleaseChannel(dog);
+			var channel = _pooledFac.GetChannel<ITestService>();
+			channel.Service.Ping(_pingReqMsg);
+			_pooledFac.ReleaseChannel(channel);
 			return null;
 		}
 
